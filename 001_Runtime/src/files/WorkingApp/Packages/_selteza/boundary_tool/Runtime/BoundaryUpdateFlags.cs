@@ -1,0 +1,7 @@
+using System;
+
+namespace Selteza.BoundaryTool.Runtime
+{
+    [Flags]
+    public enum BoundaryUpdateFlags { Editor = 1, Runtime = 2 }
+}

@@ -1,0 +1,4 @@
+namespace Selteza.BoundaryTool.Runtime
+{
+    public enum DepthAnchorTypes { Center = 0, Left = 1, Right = 2 }
+}

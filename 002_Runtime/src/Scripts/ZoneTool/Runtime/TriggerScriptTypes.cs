@@ -1,0 +1,9 @@
+namespace Selteza.ZoneTool.Runtime
+{
+    public enum TriggerScriptTypes
+    {
+        Prefab,
+        GameObjectInstance,
+        SendMessage
+    }
+}
