@@ -1,0 +1,7 @@
+namespace Selteza.Common.Runtime
+{
+    public interface IDeepCloneable<T>
+    {
+        T DeepClone();
+    }
+}
