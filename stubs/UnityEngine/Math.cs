@@ -63,6 +63,8 @@ namespace UnityEngine
             this.z = z;
             this.w = w;
         }
+
+        public override string ToString() => $"({this.x:F2}, {this.y:F2}, {this.z:F2}, {this.w:F2})";
     }
 
     public struct Quaternion
