@@ -103,7 +103,7 @@ namespace Example
                 if (collider)
                 {
                     var greeting = zoneObj.GetComponents<Greeter>().FirstOrDefault()?.Greeting;
-                    Console.WriteLine($"Zone {zoneObj.name}: trigger {collider.isTrigger}, size {collider.size}, components {string.Join(", ", zoneObj.GetComponents<Component>().Select(c => c.GetType().Name))}{(greeting == null ? "" : ", greeting " + greeting)}");
+                    Console.WriteLine($"Zone {zoneObj.name}: trigger {collider.isTrigger}, at {zoneObj.transform.position}, size {collider.size}, components {string.Join(", ", zoneObj.GetComponents<Component>().Select(c => c.GetType().Name))}{(greeting == null ? "" : ", greeting " + greeting)}");
                     doorObj = zoneObj.name == "Door" ? zoneObj : doorObj;
                 }
             }

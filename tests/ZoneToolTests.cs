@@ -47,10 +47,11 @@ namespace Tests
         public void NewZoneIsAHiddenBoxWhoseFacesMoveApart()
         {
             var parent = new GameObject("Parent");
+            parent.transform.position = new Vector3(10, 0, 0);
             var zone = new SimpleZone(parent);
             Assert.Equal(8, parent.transform.childCount);
             zone.Vertices.ForEach(v => Assert.Equal(HideFlags.HideInHierarchy | HideFlags.HideInInspector, v.hideFlags));
-            Assert.Equal(new Vector3(0, 1, 0), zone.TopCentroid);
+            Assert.Equal(new Vector3(10, 1, 0), zone.TopCentroid);
 
             zone.TranslateTop(new Vector3(0, 1, 0));
             zone.TranslateBottom(new Vector3(0, -1, 0));
@@ -58,15 +59,18 @@ namespace Tests
             zone.TranslateRight(new Vector3(1, 0, 0));
             zone.TranslateFront(new Vector3(0, 0, 1));
             zone.TranslateBack(new Vector3(0, 0, -1));
-            zone.Translate(new Vector3(1, 2, 3));
 
-            Assert.Equal(new Vector3(1, 2, 3), zone.Centroid);
-            Assert.Equal(new Vector3(1, 4, 3), zone.TopCentroid);
-            Assert.Equal(new Vector3(1, 0, 3), zone.BottomCentroid);
-            Assert.Equal(new Vector3(-1, 2, 3), zone.LeftCentroid);
-            Assert.Equal(new Vector3(3, 2, 3), zone.RightCentroid);
-            Assert.Equal(new Vector3(1, 2, 5), zone.FrontCentroid);
-            Assert.Equal(new Vector3(1, 2, 1), zone.BackCentroid);
+            Assert.Equal(new Vector3(10, 2, 0), zone.TopCentroid);
+            Assert.Equal(new Vector3(10, -2, 0), zone.BottomCentroid);
+            Assert.Equal(new Vector3(8, 0, 0), zone.LeftCentroid);
+            Assert.Equal(new Vector3(12, 0, 0), zone.RightCentroid);
+            Assert.Equal(new Vector3(10, 0, 2), zone.FrontCentroid);
+            Assert.Equal(new Vector3(10, 0, -2), zone.BackCentroid);
+
+            // The whole zone moves in world space, also once its owner has turned.
+            parent.transform.rotation = Quaternion.Euler(0, 90, 0);
+            zone.Translate(new Vector3(1, 2, 3));
+            Assert.Equal(new Vector3(11, 2, 3), zone.Centroid);
         }
 
         [Fact]
@@ -76,13 +80,14 @@ namespace Tests
             zone.Layer = 3;
             zone.gameObject.transform.position = new Vector3(5, 0, 0);
             zone.gameObject.transform.rotation = Quaternion.Euler(0, 90, 0);
-            zone.TranslateRight(new Vector3(1, 0, 0));
+            // Turned with its owner, the right face looks along -Z.
+            zone.TranslateRight(new Vector3(0, 0, -1));
             zone.TranslateTop(new Vector3(0, 2, 0));
 
             var zoneObj = Awake(zone);
 
             Assert.Equal(("Zone", 3), (zoneObj.name, zoneObj.layer));
-            Assert.Equal(new Vector3(5, 0, 0), zoneObj.transform.position);
+            Assert.Equal(new Vector3(5, 1, -0.5f), zoneObj.transform.position);
             Assert.Equal(Quaternion.Euler(0, 90, 0), zoneObj.transform.rotation);
             var collider = zoneObj.GetComponents<BoxCollider>()[0];
             Assert.True(collider.isTrigger);

@@ -92,6 +92,8 @@ namespace UnityEngine
             return new Quaternion(Numerics.Quaternion.CreateFromRotationMatrix(world));
         }
 
+        public static Quaternion Inverse(Quaternion rotation) => new Quaternion(Numerics.Quaternion.Inverse(rotation.value));
+
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.value * b.value);
 
         public static Vector3 operator *(Quaternion rotation, Vector3 point)

@@ -94,9 +94,39 @@ namespace UnityEngine
         private readonly List<Transform> children = new List<Transform>();
         private Transform parentTransform;
 
-        public Vector3 position { get; set; }
+        private Vector3 worldPosition;
+        private Quaternion worldRotation = Quaternion.identity;
 
-        public Quaternion rotation { get; set; } = Quaternion.identity;
+        // Children keep their place beside a parent that moves or turns.
+        public Vector3 position
+        {
+            get { return this.worldPosition; }
+            set
+            {
+                this.children.ForEach(c => c.position += value - this.worldPosition);
+                this.worldPosition = value;
+            }
+        }
+
+        public Quaternion rotation
+        {
+            get { return this.worldRotation; }
+            set
+            {
+                var turn = value * Quaternion.Inverse(this.worldRotation);
+                this.children.ForEach(c =>
+                {
+                    c.position = this.worldPosition + turn * (c.position - this.worldPosition);
+                    c.rotation = turn * c.rotation;
+                });
+                this.worldRotation = value;
+            }
+        }
+
+        public Vector3 localPosition
+        {
+            set { this.position = this.parent ? this.parent.position + this.parent.rotation * value : value; }
+        }
 
         public Vector3 forward => this.rotation * Vector3.forward;
 
@@ -118,11 +148,6 @@ namespace UnityEngine
         public void Rotate(float xAngle, float yAngle, float zAngle)
         {
             this.rotation = this.rotation * Quaternion.Euler(xAngle, yAngle, zAngle);
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            this.position += this.rotation * translation;
         }
     }
 

@@ -92,42 +92,42 @@ namespace Selteza.ZoneTool.Runtime
 
             vertex0.name = "vertex";
             vertex0.transform.parent = gameObject.transform;
-            vertex0.transform.position = new Vector3(-1, 1, 1);
+            vertex0.transform.localPosition = new Vector3(-1, 1, 1);
             vertex0.hideFlags = HideFlags.HideInHierarchy | HideFlags.HideInInspector;
 
             vertex1.name = "vertex";
             vertex1.transform.parent = gameObject.transform;
-            vertex1.transform.position = new Vector3(1, 1, 1);
+            vertex1.transform.localPosition = new Vector3(1, 1, 1);
             vertex1.hideFlags = HideFlags.HideInHierarchy | HideFlags.HideInInspector;
 
             vertex2.name = "vertex";
             vertex2.transform.parent = gameObject.transform;
-            vertex2.transform.position = new Vector3(1, -1, 1);
+            vertex2.transform.localPosition = new Vector3(1, -1, 1);
             vertex2.hideFlags = HideFlags.HideInHierarchy | HideFlags.HideInInspector;
 
             vertex3.name = "vertex";
             vertex3.transform.parent = gameObject.transform;
-            vertex3.transform.position = new Vector3(-1, -1, 1);
+            vertex3.transform.localPosition = new Vector3(-1, -1, 1);
             vertex3.hideFlags = HideFlags.HideInHierarchy | HideFlags.HideInInspector;
 
             vertex4.name = "vertex";
             vertex4.transform.parent = gameObject.transform;
-            vertex4.transform.position = new Vector3(-1, 1, -1);
+            vertex4.transform.localPosition = new Vector3(-1, 1, -1);
             vertex4.hideFlags = HideFlags.HideInHierarchy | HideFlags.HideInInspector;
 
             vertex5.name = "vertex";
             vertex5.transform.parent = gameObject.transform;
-            vertex5.transform.position = new Vector3(1, 1, -1);
+            vertex5.transform.localPosition = new Vector3(1, 1, -1);
             vertex5.hideFlags = HideFlags.HideInHierarchy | HideFlags.HideInInspector;
 
             vertex6.name = "vertex";
             vertex6.transform.parent = gameObject.transform;
-            vertex6.transform.position = new Vector3(1, -1, -1);
+            vertex6.transform.localPosition = new Vector3(1, -1, -1);
             vertex6.hideFlags = HideFlags.HideInHierarchy | HideFlags.HideInInspector;
 
             vertex7.name = "vertex";
             vertex7.transform.parent = gameObject.transform;
-            vertex7.transform.position = new Vector3(-1, -1, -1);
+            vertex7.transform.localPosition = new Vector3(-1, -1, -1);
             vertex7.hideFlags = HideFlags.HideInHierarchy | HideFlags.HideInInspector;
 
             Vertices.Add(vertex0);
@@ -144,7 +144,7 @@ namespace Selteza.ZoneTool.Runtime
 
         public void Translate(Vector3 delta)
         {
-            Vertices.ForEach(v => v.transform.Translate(delta));
+            Vertices.ForEach(v => v.transform.position += delta);
         }
 
         public void TranslateTop(Vector3 delta)

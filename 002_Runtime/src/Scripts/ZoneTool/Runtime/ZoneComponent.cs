@@ -26,7 +26,7 @@ namespace Selteza.ZoneTool.Runtime
             var height = Vector3.Distance(zone.TopCentroid, zone.BottomCentroid);
 
             var zoneObj = new GameObject(zone.Name);
-            zoneObj.transform.position = zone.gameObject.transform.position;
+            zoneObj.transform.position = zone.Centroid;
             zoneObj.transform.rotation = zone.gameObject.transform.rotation;
             zoneObj.transform.parent = zone.gameObject.transform.parent;
             zoneObj.layer = zone.Layer;
