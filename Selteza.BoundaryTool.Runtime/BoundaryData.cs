@@ -49,7 +49,7 @@ namespace Selteza.BoundaryTool.Runtime
                         var rot = s.GetYAxisRotation();
                         if (rot != Quaternion.identity)
                         {
-                            segmentObj.transform.rotation = s.GetYAxisRotation();
+                            segmentObj.transform.rotation = rot;
                         }
                         
                         segmentObj.transform.Rotate(0, 90, 0);

@@ -22,8 +22,7 @@ namespace Selteza.BoundaryTool.Runtime
         
         public Vector3 Midpoint ()
         {
-            var mp = new Vector3((this.Start.x + this.End.x) / 2, (this.Start.y + this.End.y) / 2, (this.Start.z + this.End.z) / 2);
-            return mp;
+            return new Vector3((this.Start.x + this.End.x) / 2, (this.Start.y + this.End.y) / 2, (this.Start.z + this.End.z) / 2);
         }
         
         public Vector3 GetSize(float height, float depth)
