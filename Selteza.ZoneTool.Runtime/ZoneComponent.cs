@@ -39,13 +39,13 @@ namespace Selteza.ZoneTool.Runtime
             {
                 try
                 {
-                    var Components = zone.TriggerScript.GetComponents<Component>();
-                    for(int i = 0; i < Components.Length; i++) {
-                        if(!Components[i].GetType().Name.Equals("Transform")) {
-                            var component = zoneObj.AddComponent(Components[i].GetType());
-                            var fields = Components[i].GetType().GetFields();
+                    var components = zone.TriggerScript.GetComponents<Component>();
+                    for(int i = 0; i < components.Length; i++) {
+                        if(!components[i].GetType().Name.Equals("Transform")) {
+                            var component = zoneObj.AddComponent(components[i].GetType());
+                            var fields = components[i].GetType().GetFields();
                             foreach(var field in fields) {
-                                field.SetValue(component, field.GetValue(Components[i]));
+                                field.SetValue(component, field.GetValue(components[i]));
                             }
                         }
                     }
